@@ -110,7 +110,7 @@ namespace SystemUptime
 		/// This is the short form of GetSystemUpTime for the title, e.g. 90061000 ms gives "1d  1h
 		/// 1m".
 		/// </summary>
-		private string GetSystemUpTime2()
+		private string GetShortSystemUpTime()
 		{
 			// We want the tick count, this should be approx how long the system has been running
 			long tickCount = (uint)Environment.TickCount;
@@ -144,7 +144,7 @@ namespace SystemUptime
 			// This timer ticks every minute to update the uptime display
 			if (this.Height < 20)
 			{
-				this.ComponentTitle = "Uptime: " + this.GetSystemUpTime2();
+				this.ComponentTitle = "Uptime: " + this.GetShortSystemUpTime();
 			}
 			this.Refresh();
 
@@ -170,7 +170,7 @@ namespace SystemUptime
 		public override void ComponentMinimized()
 		{
 			base.ComponentMinimized();
-			this.ComponentTitle = this.GetSystemUpTime2();
+			this.ComponentTitle = this.GetShortSystemUpTime();
 			this.Refresh();
 		}
 
@@ -203,7 +203,7 @@ namespace SystemUptime
 			// on this path.
 			if (this.Closed)
 			{
-				this.ComponentTitle = "Uptime: " + this.GetSystemUpTime2();
+				this.ComponentTitle = "Uptime: " + this.GetShortSystemUpTime();
 				this.Refresh();
 				return;
 			}
